@@ -55,7 +55,8 @@ internal static class Xaml
             }
             // A property element, such as ApplicationBar.MenuItems; Grid.RowDefinitions has no property here.
             var property = type.GetProperty(child.Name.LocalName.Substring(dot + 1));
-            foreach (var item in property == null ? new XElement[0] : child.Elements())
+            if (property == null) continue;
+            foreach (var item in child.Elements())
             {
                 if (property.GetValue(target) is IList list) list.Add(Create(component, item));
                 else property.SetValue(target, Create(component, item));
