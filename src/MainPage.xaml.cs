@@ -216,8 +216,12 @@ namespace Snooker_Scoreboard
 
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
-            InitFrame();
-            SwitchPlayer(PLAYER_STATUS.Player1);
+            // Loaded fires again on coming back from FrameSummPage; only the first load starts a frame.
+            if (PlayerFrameScores.Count == 0)
+            {
+                InitFrame();
+                SwitchPlayer(PLAYER_STATUS.Player1);
+            }
         }
 
         private void PlayerGrid_Tap(object sender, GestureEventArgs e)

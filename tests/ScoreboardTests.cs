@@ -72,14 +72,14 @@ public class ScoreboardTests
     }
 
     [Fact]
-    public void BackReturnsToTheSameMainPageWithANewFrame()
+    public void BackReturnsToTheSameMainPageWithTheFrameKept()
     {
         Steps("image6", "Player2Grid", "image2");
         var main = Main;
         var screen = Steps("本局统计", "返回");
         Assert.Same(main, Main);
-        Assert.Contains("球手A 总分:0 单杆:0\n(球手B) (总分:0)\n", screen);
-        Assert.All(Counts(), Assert.Null);
+        Assert.Contains("(球手A) (总分:6)\n球手B 总分:2 单杆:2\n", screen);
+        Assert.Equal(new[] { null, "1", null, null, null, null, null }, Counts());
     }
 
     [Fact]
@@ -101,8 +101,8 @@ public class ScoreboardTests
         Steps("image7", "image7", "Player2Grid", "image7", "image7", "Player2Grid", "image7");
         Assert.EndsWith("最高单杆 球手A - 14分\n", Steps("本局统计"));
 
-        Steps("返回", "image3", "Player2Grid", "image3", "image1");
-        Assert.EndsWith("最高单杆 球手B - 4分\n", Steps("本局统计"));
+        Steps("返回", "image7", "image1");
+        Assert.EndsWith("最高单杆 球手B - 15分\n", Steps("本局统计"));
     }
 
     [Fact]
