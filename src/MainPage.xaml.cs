@@ -28,13 +28,13 @@ namespace Snooker_Scoreboard
 
 
         /// <summary>
-        /// One entry per scoring action. Posted is true when the points went to the active player
-        /// and false for a foul award.
+        /// One entry per scoring action. Potted is true when the active player potted a ball for the
+        /// points and false for a foul award.
         /// </summary>
         public struct PLAYER_STEP
         {
             public PLAYER_STATUS player;
-            public bool posted;
+            public bool potted;
             public int scores;
         }
         private List<PLAYER_STEP> PlayerStep = new List<PLAYER_STEP>();
@@ -142,11 +142,11 @@ namespace Snooker_Scoreboard
             {
                 this.PlayerBreakScores[PlayerStatus] = 0;  //放弃的球手最近BREAK分清零   
                 // Marks the step as awarded to the non-active player.
-                step.posted = false;
+                step.potted = false;
             }
             else     //对当前操作选手计算BREAK分
             {
-                step.posted = true;
+                step.potted = true;
                 this.PlayerBreakScores[ps] += scores;
 
                 //记录最高分数
